@@ -1,0 +1,26 @@
+using System;
+using System.Windows.Forms;
+
+namespace Scalper
+{
+    static class Program
+    {
+        /// <summary>
+        /// This is UTC plus four hours, taken once when the class is loaded.
+        /// </summary>
+        public static DateTime StartTime = DateTime.Now.ToUniversalTime().AddMinutes(240);
+
+        
+        /// <summary>
+        /// Главная точка входа для приложения.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            Application.Run(new MainForm());
+        }
+    }
+}
