@@ -257,11 +257,9 @@ namespace Scalper
                         decimal OWN_BUY_VOLUME = toDecimal(e.Cells[i][headers_location["OWN_BUY_VOLUME"]].ToString());
                         decimal OWN_SELL_VOLUME = toDecimal(e.Cells[i][headers_location["OWN_SELL_VOLUME"]].ToString());
 
-                        // Arguments go in as class code then instrument code, while
-                        // SecuritiesHelper.Add names them SecCode then ClassCode, so the
-                        // Securities dictionary is keyed by the class code. Row numbers start at
-                        // zero because j begins at 1.
-                        SecuritiesHelper.Add(class_code, sec_code, j - 1, new quotes_row() { BUY_VOLUME = SELL_VOLUME, SELL_VOLUME = BUY_VOLUME, PRICE = PRICE, OWN_BUY_VOLUME = OWN_BUY_VOLUME, OWN_SELL_VOLUME = OWN_SELL_VOLUME });
+                        // The Securities dictionary is keyed by the instrument code. Row numbers
+                        // start at zero because j begins at 1.
+                        SecuritiesHelper.Add(sec_code, class_code, j - 1, new quotes_row() { BUY_VOLUME = SELL_VOLUME, SELL_VOLUME = BUY_VOLUME, PRICE = PRICE, OWN_BUY_VOLUME = OWN_BUY_VOLUME, OWN_SELL_VOLUME = OWN_SELL_VOLUME });
 
                         j += 1;
                         i++;

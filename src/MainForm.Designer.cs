@@ -105,7 +105,7 @@ namespace Scalper
             this.ScalperDataGridView.ReadOnly = true;
             this.ScalperDataGridView.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
             this.ScalperDataGridView.RowHeadersVisible = false;
-            this.ScalperDataGridView.RowTemplate.Height = 16;
+            this.ScalperDataGridView.RowTemplate.Height = 20;
             this.ScalperDataGridView.RowTemplate.ReadOnly = true;
             this.ScalperDataGridView.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.ScalperDataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;

@@ -603,10 +603,9 @@ namespace Scalper
 
             if (quotes.Count > 0)
             {
-                // Buying takes the highest price in the grid and selling takes the lowest. The
-                // padded zero rows never win the Max, but they win the Min when any row is padded,
-                // which would give a sell price of 0.
-                decimal Price = (byte)Type == 0 ? quotes.Max(a => a.PRICE) : quotes.Min(a => a.PRICE);
+                // Buying takes the highest price in the grid and selling takes the lowest price
+                // among the rows that have one, so the padded zero rows are passed over.
+                decimal Price = (byte)Type == 0 ? quotes.Max(a => a.PRICE) : quotes.Where(a => a.PRICE > 0).Min(a => a.PRICE);
                 Quik.SendOrder(Type, Price, Convert.ToInt32(LotsUpDown.Value), Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.SecCode, Q.ClassCode);
             }
         }
@@ -644,7 +643,7 @@ namespace Scalper
             if (int.TryParse(QuantityTextBox.Text, out count) && count != 0)
             {
                 OrderType Type = count > 0 ? OrderType.SELL : OrderType.BUY;
-                decimal Price = count > 0 ? quotes.Min(a => a.PRICE) : quotes.Max(a => a.PRICE);
+                decimal Price = count > 0 ? quotes.Where(a => a.PRICE > 0).Min(a => a.PRICE) : quotes.Max(a => a.PRICE);
                 Quik.SendOrder(Type, Price, Math.Abs(count), Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.SecCode, Q.ClassCode);
             }
         }

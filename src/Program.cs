@@ -6,9 +6,9 @@ namespace Scalper
     static class Program
     {
         /// <summary>
-        /// This is UTC plus four hours, taken once when the class is loaded.
+        /// Exchange (Moscow) time, UTC plus three hours, taken once when the class is loaded.
         /// </summary>
-        public static DateTime StartTime = DateTime.Now.ToUniversalTime().AddMinutes(240);
+        public static DateTime StartTime = DateTime.Now.ToUniversalTime().AddMinutes(180);
 
         
         /// <summary>
