@@ -67,7 +67,7 @@ namespace QuikTerminal
         public Terminal(string service)
         {
             this.service = service;
-            string folder = Path.Combine(Path.GetDirectoryName(typeof(Terminal).Assembly.Location), "Books");
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Books");
             foreach (string file in Directory.GetFiles(folder, "*.txt").OrderBy(f => f))
             {
                 string[] name = Path.GetFileNameWithoutExtension(file).Split('_');
