@@ -30,7 +30,8 @@ namespace Tests
             return o;
         }
 
-        private void Canceled(Order o) { App.WaitFor(() => { lock (app.Terminal) return o.Status == 2; }); }
+        // canceled as the program sees it
+        private void Canceled(Order o) { App.WaitFor(() => Quik.Orders.ToArray().Any(q => q.NUMBER == o.Number && q.STATUS == OrderStatus.Canceled)); }
 
         [Fact]
         public void InstrumentMenuShowsTheChosenBook()

@@ -36,6 +36,8 @@ namespace NDde.Server
         private readonly string service;
         private TcpListener listener;
         private readonly List<TcpClient> clients = new List<TcpClient>();
+        // DDE calls a server back on one thread, so the steps of all conversations run one at a time
+        private readonly object steps = new object();
 
         protected DdeServer(string service)
         {
@@ -100,7 +102,7 @@ namespace NDde.Server
             try
             {
                 conversation = new DdeConversation(service, reader.ReadString());
-                OnAfterConnect(conversation);
+                lock (steps) OnAfterConnect(conversation);
                 writer.Write(true);
                 while (true)
                 {
@@ -110,7 +112,7 @@ namespace NDde.Server
                     bool taken;
                     try
                     {
-                        taken = OnPoke(conversation, item, data, format);
+                        lock (steps) taken = OnPoke(conversation, item, data, format);
                     }
                     catch (Exception e)
                     {
@@ -125,7 +127,7 @@ namespace NDde.Server
             catch (ObjectDisposedException) { }
             lock (clients) clients.Remove(c);
             c.Close();
-            if (conversation != null) OnDisconnect(conversation);
+            if (conversation != null) lock (steps) OnDisconnect(conversation);
         }
     }
 }
