@@ -141,9 +141,12 @@ namespace QuikTerminal
                 levels[o.Price][o.Sell ? 0 : 1] += o.Balance;
                 levels[o.Price][o.Sell ? 3 : 2] += o.Balance;
             }
+            // the table keeps its size, as QUIK's export range does: room for twice the book's levels, the rest blank
+            int size = 2 * book.Levels.Count;
             List<object[]> rows = new List<object[]> { new object[] { "SELL_VOLUME", "PRICE", "BUY_VOLUME", "OWN_BUY_VOLUME", "OWN_SELL_VOLUME" } };
-            foreach (var level in levels.Reverse())
+            foreach (var level in levels.Reverse().Take(size))
                 rows.Add(new[] { Cell(level.Value[0]), (double)level.Key, Cell(level.Value[1]), Cell(level.Value[2]), Cell(level.Value[3]) });
+            while (rows.Count <= size) rows.Add(new object[] { "", "", "", "", "" });
             return rows.ToArray();
         }
 
