@@ -44,8 +44,6 @@ namespace NDde.Server
             this.service = service;
         }
 
-        public string Service { get { return service; } }
-
         public bool IsRegistered { get { return listener != null; } }
 
         public virtual void Register()
