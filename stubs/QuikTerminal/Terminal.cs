@@ -54,7 +54,7 @@ namespace QuikTerminal
         private readonly List<Book> books = new List<Book>();
         private readonly List<Link> links = new List<Link>();
         public readonly List<Order> Orders = new List<Order>();
-        public readonly List<Trade> Trades = new List<Trade>();
+        private readonly List<Trade> Trades = new List<Trade>();
 
         public static void Main(string[] args)
         {
