@@ -68,9 +68,11 @@ namespace Scalper
                         // A lost link restarts the reconnect timer at once, repeating every
                         // ConnectionInterval milliseconds until TryConnect stops it.
                         connecting.Change(0, ConnectionInterval);
-                        // The order list is replaced rather than cleared, so a list obtained
-                        // earlier through Orders keeps the old entries.
+                        // The order and trade lists are replaced rather than cleared, so a list
+                        // obtained earlier through Orders or Trades keeps the old entries; the
+                        // terminal sends them all again when they are started anew.
                         Orders_List = new List<order>();
+                        Trades_List = new List<trade>();
                         break;
                     case Trans2QuikAPI.Trans2Quik.Result.QUIK_CONNECTED:
                         ConnectionToServer = true;
@@ -79,6 +81,7 @@ namespace Scalper
                         ConnectionToServer = false;
                         connecting.Change(0, ConnectionInterval);
                         Orders_List = new List<order>();
+                        Trades_List = new List<trade>();
                         break;
                 }
             }
@@ -312,7 +315,8 @@ namespace Scalper
             int quik_date = Trans2QuikAPI.Trans2Quik.TRADE_DATE(tradeDescriptor);
             int quik_time = Trans2QuikAPI.Trans2Quik.TRADE_TIME(tradeDescriptor);
             DateTime time = QuikTimeToDateTime(quik_date, quik_time);
-            // Every trade is appended, so a trade delivered again is stored twice.
+            // Every trade is appended; the list is emptied when the link or the server is lost,
+            // before the terminal delivers every trade again.
             Trades_List.Add(new trade(trade_id, order_id, account, client, classCode, secCode ,(decimal)price, quantity , time , type));
             if (nMode == 0 || nMode == 2)
             {

@@ -1,5 +1,8 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using Scalper;
 using Xunit;
 
@@ -64,6 +67,36 @@ namespace Tests
             Order(second, OrderStatus.Canceled);
             Order(third, OrderStatus.Canceled);
             Assert.Empty(Quik.GetActiveOrders(App.Account, App.Client, "TQBR", "SBER"));
+        }
+
+        [Fact]
+        public void ServerLostAndBackKeepsThePosition()
+        {
+            app.Select("SHAL", "100,0");
+            string position = (int.Parse(app.Position) + 2).ToString();
+            Quik.SendOrder(OrderType.BUY, 101m, 2, App.Account, App.Client, "SHAL", "TEST");
+            App.WaitFor(() => app.Position == position);
+            ToolStripStatusLabel dot = app.Get<ToolStripStatusLabel>("QuikStatus");
+            Func<int> colour = () => app.Ui(() => ((Bitmap)dot.Image).GetPixel(5, 5).ToArgb());
+            ManualResetEvent replayed = new ManualResetEvent(false);
+            Quik.TradeStatusHandler handler = e => replayed.Set();
+            Quik.TradeStatusChanged += handler;
+            try
+            {
+                app.Terminal.Server(false);
+                App.WaitFor(() => colour() == Color.Yellow.ToArgb());
+                Assert.Equal("Нет подключения к серверу", app.Ui(() => dot.ToolTipText));
+                app.Terminal.Server(true);
+                App.WaitFor(() => colour() == Color.Green.ToArgb());
+                // the terminal sends every trade again once trades start anew
+                Assert.True(replayed.WaitOne(15000));
+                Assert.Equal(position, app.Position);
+            }
+            finally
+            {
+                Quik.TradeStatusChanged -= handler;
+                app.Terminal.Server(true);
+            }
         }
 
         [Fact]

@@ -1,8 +1,8 @@
 // Stand-in for Trans2QuikAPI, the binding of QUIK's TRANS2QUIK.dll, a Windows library of the QUIK
 // terminal. It talks over loopback TCP to the QUIK terminal stand-in (stubs/QuikTerminal), whose port
-// is in a small file in the temp folder: one lasting link carries order and trade reports, which run the
-// callbacks on its reader thread, and each transaction goes over a connection of its own and returns
-// the terminal's answer. Only the members that Scalper's Quik class calls are here.
+// is in a small file in the temp folder: one lasting link carries the state of the terminal's server link
+// and order and trade reports, which run the callbacks on its reader thread, and each transaction goes
+// over a connection of its own and returns the terminal's answer. Only the members that Scalper's Quik class calls are here.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,6 +37,7 @@ namespace Trans2QuikAPI
         private static TcpClient link;
         private static StreamWriter linkWriter;
         private static int port;
+        private static bool server;
         private static ConnectionStatusCallback statusCallback;
         private static OrderStatusCallback orderCallback;
         private static TradeStatusCallback tradeCallback;
@@ -58,10 +59,16 @@ namespace Trans2QuikAPI
             {
                 if (link != null) return Result.ALREADY_CONNECTED_TO_QUIK;
                 TcpClient c = new TcpClient();
+                StreamReader reader;
                 try
                 {
                     port = int.Parse(File.ReadAllText(PortFile));
                     c.Connect(IPAddress.Loopback, port);
+                    linkWriter = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { AutoFlush = true };
+                    linkWriter.WriteLine("LINK");
+                    // the terminal answers with the state of its server link
+                    reader = new StreamReader(c.GetStream(), Encoding.UTF8);
+                    server = reader.ReadLine() == "S\t" + (int)Result.QUIK_CONNECTED;
                 }
                 catch (Exception e)
                 {
@@ -69,9 +76,7 @@ namespace Trans2QuikAPI
                     return Say(Result.QUIK_TERMINAL_NOT_FOUND, "Терминал QUIK не найден: " + e.Message, errorMessage, errorMessageSize);
                 }
                 link = c;
-                linkWriter = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { AutoFlush = true };
-                linkWriter.WriteLine("LINK");
-                new Thread(Read) { IsBackground = true }.Start(c);
+                new Thread(() => Read(c, reader)) { IsBackground = true }.Start();
                 return Result.SUCCESS;
             }
         }
@@ -79,7 +84,8 @@ namespace Trans2QuikAPI
         public static Result IS_QUIK_CONNECTED(out int errorCode, StringBuilder errorMessage, int errorMessageSize)
         {
             errorCode = 0;
-            return link != null ? Result.QUIK_CONNECTED : Say(Result.DLL_NOT_CONNECTED, "Нет связи с терминалом QUIK", errorMessage, errorMessageSize);
+            if (link == null) return Say(Result.DLL_NOT_CONNECTED, "Нет связи с терминалом QUIK", errorMessage, errorMessageSize);
+            return server ? Result.QUIK_CONNECTED : Say(Result.QUIK_NOT_CONNECTED, "Нет подключения к серверу", errorMessage, errorMessageSize);
         }
 
         public static Result DISCONNECT(out int errorCode, StringBuilder errorMessage, int errorMessageSize)
@@ -180,16 +186,23 @@ namespace Trans2QuikAPI
             return filter == string.Empty || filter == code;
         }
 
-        private static void Read(object state)
+        private static void Read(TcpClient c, StreamReader reader)
         {
-            TcpClient c = (TcpClient)state;
             Status(Result.DLL_CONNECTED);
-            Status(Result.QUIK_CONNECTED);
+            if (server) Status(Result.QUIK_CONNECTED);
             try
             {
-                StreamReader reader = new StreamReader(c.GetStream(), Encoding.UTF8);
                 string line;
-                while ((line = reader.ReadLine()) != null) Report(line.Split('\t'));
+                while ((line = reader.ReadLine()) != null)
+                {
+                    string[] f = line.Split('\t');
+                    if (f[0] != "S") Report(f);
+                    else
+                    {
+                        server = Int(f[1]) == (int)Result.QUIK_CONNECTED;
+                        Status((Result)Int(f[1]));
+                    }
+                }
             }
             catch (IOException) { }
             catch (ObjectDisposedException) { }
@@ -204,6 +217,7 @@ namespace Trans2QuikAPI
             Status(Result.DLL_DISCONNECTED);
         }
 
+        // S result (QUIK_CONNECTED or QUIK_DISCONNECTED)
         // O mode transId number class sec price balance value isSell status quantity account client date time
         // T mode number orderNumber class sec price quantity value isSell account client date time
         private static void Report(string[] f)

@@ -1,7 +1,9 @@
 // Stand-in for the QUIK terminal, a host program that does not exist here. It exports the order books
 // in Books/ (one file a instrument, CLASS_SEC.txt, lines SELL_VOLUME;PRICE;BUY_VOLUME) by DDE through
 // the NDde stand-in, with its own active orders in them, and takes transactions from the Trans2QuikAPI
-// stand-in: an order that crosses the book fills in full at once at the best opposite price.
+// stand-in: an order that crosses the book fills in full at once at the best opposite price. A line typed
+// on its console takes it off its server ("off") and back ("on"); off, it refuses transactions and the
+// links hear QUIK_DISCONNECTED, and the export goes on.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -55,12 +57,21 @@ namespace QuikTerminal
         private readonly List<Link> links = new List<Link>();
         public readonly List<Order> Orders = new List<Order>();
         private readonly List<Trade> Trades = new List<Trade>();
+        private bool server = true;
 
         public static void Main(string[] args)
         {
             Console.OutputEncoding = new UTF8Encoding(false);
             // the DDE service: Scalper's DDE_Name setting, "Scalper" unless changed
-            new Terminal(args.Length > 0 ? args[0] : "Scalper").Start();
+            Terminal terminal = new Terminal(args.Length > 0 ? args[0] : "Scalper");
+            terminal.Start();
+            // with its input closed (started in the background) it stays on its server
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                if (line.Trim() == "off" || line.Trim() == "on") terminal.Server(line.Trim() == "on");
+                else Console.WriteLine("Команды: off — отключиться от сервера, on — подключиться");
+            }
             Thread.Sleep(Timeout.Infinite);
         }
 
@@ -89,6 +100,26 @@ namespace QuikTerminal
             new Thread(() => { while (true) Background(Serve, listener.AcceptTcpClient()); }) { IsBackground = true }.Start();
             Background(Export, null);
             Console.WriteLine("Терминал QUIK (заглушка): стаканы " + string.Join(", ", books.Select(b => b.SecCode)) + " для DDE-сервера " + service);
+        }
+
+        // connects the terminal to its server or takes it off, and tells every link
+        public void Server(bool connected)
+        {
+            lock (this)
+            {
+                server = connected;
+                foreach (Link link in links)
+                {
+                    try { link.Writer.WriteLine(State()); }
+                    catch (IOException) { }
+                }
+            }
+            Console.WriteLine(connected ? "Терминал подключен к серверу" : "Терминал отключен от сервера");
+        }
+
+        private string State()
+        {
+            return "S\t" + (int)(server ? Trans2Quik.Result.QUIK_CONNECTED : Trans2Quik.Result.QUIK_DISCONNECTED);
         }
 
         private static void Background(Action<object> work, object state)
@@ -171,7 +202,11 @@ namespace QuikTerminal
                     return;
                 }
                 Link link = new Link { Writer = writer };
-                lock (this) links.Add(link);
+                lock (this)
+                {
+                    links.Add(link);
+                    writer.WriteLine(State());
+                }
                 try
                 {
                     while ((line = reader.ReadLine()) != null)
@@ -200,6 +235,7 @@ namespace QuikTerminal
                 int eq = pair.IndexOf('=');
                 if (eq > 0) f[pair.Substring(0, eq).Trim()] = pair.Substring(eq + 1).Trim();
             }
+            if (!server) return Refuse(Trans2Quik.Result.QUIK_NOT_CONNECTED, "Нет подключения к серверу");
             string action = Value(f, "ACTION");
             string[] needed = action == "NEW_ORDER" ? new[] { "ACCOUNT", "CLIENT_CODE", "SECCODE", "CLASSCODE", "OPERATION", "PRICE", "QUANTITY" }
                             : action == "KILL_ORDER" ? new[] { "SECCODE", "CLASSCODE", "ORDER_KEY" } : null;
