@@ -2,7 +2,8 @@
 // terminal. It talks over loopback TCP to the QUIK terminal stand-in (stubs/QuikTerminal), whose port
 // is in a small file in the temp folder: one lasting link carries the state of the terminal's server link
 // and order and trade reports, which run the callbacks on its reader thread, and each transaction goes
-// over a connection of its own and returns the terminal's answer. Only the members that Scalper's Quik class calls are here.
+// over a connection of its own and returns the terminal's answer. Only the members that Scalper's Quik
+// class calls are here.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
