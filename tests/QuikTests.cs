@@ -26,7 +26,7 @@ namespace Tests
             Assert.True(Quik.DllConnection);
             Assert.True(Quik.ConnectionToServer);
             Assert.Equal("Подключен к серверу", Quik.GetConnectionStatus());
-            Assert.Equal("Подключен к серверу", app.Ui(() => app.Get<System.Windows.Forms.ToolStripStatusLabel>("QuikStatus").ToolTipText));
+            Assert.Equal("Подключен к серверу", app.Ui(() => app.Get<ToolStripStatusLabel>("QuikStatus").ToolTipText));
         }
 
         [Fact]
