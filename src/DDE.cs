@@ -18,6 +18,9 @@ namespace Scalper
         // DDE сервер для экспорта котировок ("Info")
         private static InfoServer m_infoServer;
 
+        // positions of the header columns, kept per topic for the blocks of a table after its first
+        private static Dictionary<string, Dictionary<string, int>> Headers = new Dictionary<string, Dictionary<string, int>>();
+
         // таймер для вызова Quik каждую секунду в случае его неактивности
         private static Timer auto_export;
 
@@ -147,7 +150,7 @@ namespace Scalper
             // очищаем список котировок
             if (e.NewState == eServerState.StandBy)
             {
-                SecuritiesHelper.Securities.Clear();
+                SecuritiesHelper.Clear();
             }
 
             // Any state other than Running restarts the one-second retry, so export is requested
@@ -178,10 +181,10 @@ namespace Scalper
             Match mcols = Regex.Match(e.Item, @"(\d+)");
             int.TryParse(mcols.Value, out j);
 
-            // Only a poke whose item number parses to 1 is processed. Header positions are rebuilt
-            // on every call and not kept, so pokes for any other item only raise
-            // ServerDataChanged.
-            if (j == 1)
+            // A poke whose item starts at row 1 holds the header, whose positions are kept for the
+            // topic. A larger table comes in further blocks that start at later rows and have no
+            // header; they are read with the kept positions, and skipped while there are none.
+            if (j == 1 || (j > 1 && Headers.TryGetValue(e.Topic, out headers_location)))
             {
                 // первый вызов этой функции - получаем местоположение header
 
@@ -189,7 +192,7 @@ namespace Scalper
 
                 headers = 0;
 
-                while (headers < cols)
+                while (j == 1 && headers < cols)
                 {
                     switch (e.Cells[0][headers].ToString())
                     {
@@ -234,6 +237,8 @@ namespace Scalper
                     && headers_location.ContainsKey("BUY_VOLUME") && headers_location.ContainsKey("OWN_BUY_VOLUME")
                     && headers_location.ContainsKey("OWN_SELL_VOLUME"))
                 {
+                    Headers[e.Topic] = headers_location;
+
                     // выделяем код класса и инструмента
 
                     Match minfo = Regex.Match(e.Topic, @"\[(.+)\](.+)");
@@ -242,15 +247,15 @@ namespace Scalper
 
                     sec_code = minfo.Groups[2].Value;
 
-                    // данные сверху
+                    // данные сверху; a later block has no header, and its first row is row j
 
                     i = 1;
+                    if (j > 1) { i = 0; j -= 1; }
 
                     while (i < rows)
                     {
-                        // Columns are read crosswise: the terminal's BUY_VOLUME column is stored
-                        // as SELL_VOLUME and its SELL_VOLUME column as BUY_VOLUME, so every
-                        // consumer of quotes_row sees the swapped meaning.
+                        // Each volume column is read into the variable of the other side and stored
+                        // back crosswise, so quotes_row keeps the terminal's meaning.
                         decimal SELL_VOLUME = toDecimal(e.Cells[i][headers_location["BUY_VOLUME"]].ToString());
                         decimal BUY_VOLUME = toDecimal(e.Cells[i][headers_location["SELL_VOLUME"]].ToString());
                         decimal PRICE = toDecimal(e.Cells[i][headers_location["PRICE"]].ToString());
@@ -258,7 +263,7 @@ namespace Scalper
                         decimal OWN_SELL_VOLUME = toDecimal(e.Cells[i][headers_location["OWN_SELL_VOLUME"]].ToString());
 
                         // The Securities dictionary is keyed by the instrument code. Row numbers
-                        // start at zero because j begins at 1.
+                        // start at zero with the row under the header.
                         SecuritiesHelper.Add(sec_code, class_code, j - 1, new quotes_row() { BUY_VOLUME = SELL_VOLUME, SELL_VOLUME = BUY_VOLUME, PRICE = PRICE, OWN_BUY_VOLUME = OWN_BUY_VOLUME, OWN_SELL_VOLUME = OWN_SELL_VOLUME });
 
                         j += 1;

@@ -123,8 +123,8 @@ namespace Scalper
                 PriceTemp = item.Value.PRICE;
             }
 
-            // Min throws if every price was zero and no difference was collected.
-            result = Prices.Min();
+            // With every price zero no difference is collected, and the step is 0.
+            result = Prices.DefaultIfEmpty().Min();
 
             return result;
         }
@@ -137,9 +137,8 @@ namespace Scalper
 
             if (Quotes.Count < 2) { return result; }
 
-            // Because of the column swap, SELL_VOLUME here holds the terminal's buy volume. The
-            // lowest price with such volume is returned, and Min throws if there is none.
-            result = (from a in Quotes where a.Value.SELL_VOLUME > 0 select a.Value.PRICE).Min();
+            // The highest price with buy volume, or 0 when there are no bids.
+            result = (from a in Quotes where a.Value.BUY_VOLUME > 0 select a.Value.PRICE).DefaultIfEmpty().Max();
 
             return result;
         }
@@ -152,7 +151,7 @@ namespace Scalper
 
             if (Quotes.Count < 2) { return result; }
 
-            result = (from a in Quotes where a.Value.BUY_VOLUME > 0 select a.Value.PRICE).Max();
+            result = (from a in Quotes where a.Value.SELL_VOLUME > 0 select a.Value.PRICE).DefaultIfEmpty().Min();
 
             return result;
         }
@@ -164,12 +163,11 @@ namespace Scalper
             decimal BID = new decimal(0);
             decimal OFFER = new decimal(0);
 
-            // These filters use the opposite fields from BID and OFFER. A query is never null, so
-            // Max or Min throws when a side is empty.
+            // With a side empty the spread is 0.
             var qBID = from a in Quotes where a.Value.BUY_VOLUME > 0 select a;
             var qOFFER = from a in Quotes where a.Value.SELL_VOLUME > 0 select a;
 
-            if (qBID != null & qOFFER != null)
+            if (qBID.Any() & qOFFER.Any())
             {
                 BID = qBID.Max(a => a.Value.PRICE);
                 OFFER = qOFFER.Min(a => a.Value.PRICE);

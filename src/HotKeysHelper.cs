@@ -14,8 +14,7 @@ namespace Scalper
         public static System.ComponentModel.BindingList<Scalper.Hkey> HKeys { get; set; }
 
         /// <summary>
-        /// Loading happens on first use of the class, so a malformed file surfaces as a type
-        /// initializer exception there.
+        /// Loading happens on first use of the class; a malformed file gives the defaults.
         /// </summary>
         static HotKeysHelper() {
             HKeys = LoadSettings();
@@ -48,14 +47,16 @@ namespace Scalper
 
         private static System.ComponentModel.BindingList<Hkey> LoadSettings()
         {
-            // Defaults are used only when the file is missing or holds a different root type; a
-            // parse error throws instead.
+            // Defaults are used when the file is missing, is not valid XML or holds a different
+            // root type.
             if (System.IO.File.Exists(ConfigFile))
             {
                 using (System.IO.StreamReader stream = new System.IO.StreamReader(System.IO.File.Open(ConfigFile, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite)))
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(System.ComponentModel.BindingList<Hkey>));
-                    object obj = serializer.Deserialize(stream.BaseStream);
+                    object obj = null;
+                    try { obj = serializer.Deserialize(stream.BaseStream); }
+                    catch (InvalidOperationException) { }
                     if (obj is System.ComponentModel.BindingList<Hkey>)
                     {
                         System.ComponentModel.BindingList<Hkey> OrderList = obj as System.ComponentModel.BindingList<Hkey>;

@@ -615,9 +615,9 @@ namespace Scalper
             if (!SecuritiesHelper.Securities.ContainsKey(SelectedSecurity)) return;
             DDE_quotes Q = SecuritiesHelper.Securities[SelectedSecurity];
 
-            // The order is priced one step past the opposite best price, so a buy goes at OFFER +
-            // step and a sell at BID − step.
-            decimal Price = (byte)Type == 0 ? Q.OFFER + Q.StepPrice : Q.BID - Q.StepPrice;
+            // The order is priced one step better than the best price of its own side, so a buy
+            // goes at BID + step and a sell at OFFER − step.
+            decimal Price = (byte)Type == 0 ? Q.BID + Q.StepPrice : Q.OFFER - Q.StepPrice;
             Quik.SendOrder(Type, Price, Convert.ToInt32(LotsUpDown.Value), Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.SecCode, Q.ClassCode);
         }
 
@@ -653,6 +653,7 @@ namespace Scalper
             Form ConfigForm = new ConfigForm(0);
             ConfigForm.StartPosition = FormStartPosition.CenterParent;
             ConfigForm.ShowDialog();
+            ConfigForm.Dispose();
         }
 
         private void HotKeyToolStripMenuItem_Click(object sender, EventArgs e)
@@ -660,6 +661,7 @@ namespace Scalper
             Form ConfigForm = new ConfigForm(1);
             ConfigForm.StartPosition = FormStartPosition.CenterParent;
             ConfigForm.ShowDialog();
+            ConfigForm.Dispose();
         }
 
         private void AboutMenuItem_Click(object sender, EventArgs e)
@@ -667,6 +669,7 @@ namespace Scalper
             Form About = new AboutForm();
             About.StartPosition = FormStartPosition.CenterParent;
             About.ShowDialog();
+            About.Dispose();
         }
 
         private void MenuExit_Click(object sender, EventArgs e)

@@ -17,6 +17,8 @@ namespace Scalper
         private static Random r = new Random();
         private static List<order> Orders_List = new List<order>();
         private static List<trade> Trades_List = new List<trade>();
+        // orders and trades come on the terminal's thread and are read on the UI thread
+        private static readonly object Lists_Lock = new object();
         private static int transId => Quik.r.Next(999999999);
         public delegate void StatusHandler(QuikStatusEventArgs e);
         public delegate void OrderStatusHandler(EventArgs e);
@@ -24,8 +26,8 @@ namespace Scalper
         private static bool connect, dll_connected;
         public static bool ConnectionToServer { get => connect; private set => connect = value; }
         public static bool DllConnection { get => dll_connected; private set => dll_connected = value; }
-        public static List<order> Orders => Orders_List;
-        public static List<trade> Trades  => Trades_List;
+        public static List<order> Orders { get { lock (Lists_Lock) return new List<order>(Orders_List); } }
+        public static List<trade> Trades { get { lock (Lists_Lock) return new List<trade>(Trades_List); } }
         public static event StatusHandler ConnectionStatusChanged;
         public static event OrderStatusHandler OrderStatusChanged;
         public static event TradeStatusHandler TradeStatusChanged;
@@ -57,6 +59,7 @@ namespace Scalper
         {
             if (active)
             {
+                lock (Lists_Lock)
                 switch (s)
                 {
                     case Trans2QuikAPI.Trans2Quik.Result.DLL_CONNECTED:
@@ -68,9 +71,8 @@ namespace Scalper
                         // A lost link restarts the reconnect timer at once, repeating every
                         // ConnectionInterval milliseconds until TryConnect stops it.
                         connecting.Change(0, ConnectionInterval);
-                        // The order and trade lists are replaced rather than cleared, so a list
-                        // obtained earlier through Orders or Trades keeps the old entries; the
-                        // terminal sends them all again when they are started anew.
+                        // The order and trade lists are replaced rather than cleared; the terminal
+                        // sends them all again when they are started anew.
                         Orders_List = new List<order>();
                         Trades_List = new List<trade>();
                         break;
@@ -195,9 +197,8 @@ namespace Scalper
                 case OrderType.BUY: param = "B" ; break;
                 case OrderType.SELL: param = "S" ; break;
             }
-            // Price is formatted with the current culture, so a comma decimal separator reaches
-            // the transaction string where the culture uses one.
-            Trans2QuikAPI.Trans2Quik.Result result =Trans2QuikAPI.Trans2Quik.SEND_ASYNC_TRANSACTION("TRANS_ID=" + id + "; ACCOUNT=" + Account + "; CLIENT_CODE=" + ClientCode + "; SECCODE=" + SecCode + "; CLASSCODE=" + ClassCode + "; ACTION=NEW_ORDER; OPERATION=" + param + "; PRICE=" + price + "; QUANTITY=" + quantity + ";", out error_code, error_message, error_message.Capacity);
+            // The terminal reads the price with a dot, whatever the culture here.
+            Trans2QuikAPI.Trans2Quik.Result result =Trans2QuikAPI.Trans2Quik.SEND_ASYNC_TRANSACTION("TRANS_ID=" + id + "; ACCOUNT=" + Account + "; CLIENT_CODE=" + ClientCode + "; SECCODE=" + SecCode + "; CLASSCODE=" + ClassCode + "; ACTION=NEW_ORDER; OPERATION=" + param + "; PRICE=" + price.ToString(CultureInfo.InvariantCulture) + "; QUANTITY=" + quantity + ";", out error_code, error_message, error_message.Capacity);
             if(result != Trans2QuikAPI.Trans2Quik.Result.SUCCESS)
             {
                 MessageBox.Show(result.ToString() + ";" + error_code.ToString() + ";" + error_message.ToString());
@@ -219,7 +220,7 @@ namespace Scalper
             Trans2QuikAPI.Trans2Quik.Result result = Trans2QuikAPI.Trans2Quik.SEND_ASYNC_TRANSACTION("TRANS_ID=" + trans_id + "; SECCODE=" + SecCode + "; CLASSCODE=" + ClassCode + "; ACTION=KILL_ORDER; ORDER_KEY=" + id + "; ACCOUNT=" + Account + "; CLIENT_CODE=" + ClientCode + ";", out error_code, error_message, error_message.Capacity);
             if (result != Trans2QuikAPI.Trans2Quik.Result.SUCCESS)
             {
-                MessageBox.Show(result + ";" + error_code, error_message.ToString());
+                MessageBox.Show(result + ";" + error_code + ";" + error_message.ToString());
             }
         }
         /// <summary>
@@ -245,7 +246,7 @@ namespace Scalper
             Trans2QuikAPI.Trans2Quik.Result result = Trans2QuikAPI.Trans2Quik.SEND_ASYNC_TRANSACTION("TRANS_ID=" + trans_id + "; SECCODE=" + SecCode + "; CLASSCODE=" + ClassCode + "; ACTION=KILL_STOP_ORDER; STOP_ORDER_KEY=" + id + ";", out error_code, error_message, error_message.Capacity);
             if (result != Trans2QuikAPI.Trans2Quik.Result.SUCCESS)
             {
-                MessageBox.Show(result + ";" + error_code, error_message.ToString());
+                MessageBox.Show(result + ";" + error_code + ";" + error_message.ToString());
             }
         }
         /// <summary>
@@ -266,6 +267,7 @@ namespace Scalper
             else
             if (status == 2) type_status = OrderStatus.Canceled;
             else type_status = OrderStatus.Executed;
+            lock (Lists_Lock)
             if (nMode == 0)
             {
                 // Live updates replace status and balance of a known order; an unknown number is
@@ -282,7 +284,7 @@ namespace Scalper
             else
             {
                 // Snapshot rows are appended without a duplicate check.
-                Orders_List.Add(new order(tid, type, (decimal)price, quantity, balance, (int)order_id, account, client, time, type_status, classCode, secCode));
+                Orders_List.Add(new order(tid, type, (decimal)price, quantity, balance, order_id, account, client, time, type_status, classCode, secCode));
             }
             // Subscribers are notified for live updates and for the nMode 2 row, not for every
             // snapshot row.
@@ -294,7 +296,8 @@ namespace Scalper
         /// </summary>
         public static List<order> GetActiveOrders(string Account, string ClientCode,string classCode , string secCode)
         {            
-            List<order> active_orders = Orders_List.FindAll(a => a.STATUS == OrderStatus.Active).FindAll(a => a.ACCOUNT == Account).FindAll(c => c.CLIENTCODE == ClientCode).FindAll(d => d.CLASSCODE == classCode).FindAll(f => f.SECCODE == secCode);
+            List<order> active_orders;
+            lock (Lists_Lock) active_orders = Orders_List.FindAll(a => a.STATUS == OrderStatus.Active).FindAll(a => a.ACCOUNT == Account).FindAll(c => c.CLIENTCODE == ClientCode).FindAll(d => d.CLASSCODE == classCode).FindAll(f => f.SECCODE == secCode);
             return active_orders;
         }
         /// <summary>
@@ -317,7 +320,7 @@ namespace Scalper
             DateTime time = QuikTimeToDateTime(quik_date, quik_time);
             // Every trade is appended; the list is emptied when the link or the server is lost,
             // before the terminal delivers every trade again.
-            Trades_List.Add(new trade(trade_id, order_id, account, client, classCode, secCode ,(decimal)price, quantity , time , type));
+            lock (Lists_Lock) Trades_List.Add(new trade(trade_id, order_id, account, client, classCode, secCode ,(decimal)price, quantity , time , type));
             if (nMode == 0 || nMode == 2)
             {
                 TradeChangedEvent();

@@ -16,11 +16,11 @@ namespace Tests
 
         private static readonly object[] Header = { "SELL_VOLUME", "PRICE", "BUY_VOLUME", "OWN_BUY_VOLUME", "OWN_SELL_VOLUME" };
 
-        private static void Poke(string topic, byte[] table)
+        private static void Poke(string topic, byte[] table, string item = "R1C1:R5C5")
         {
             DdeClient client = new DdeClient("ScalperTests", topic);
             client.Connect();
-            client.Poke("R1C1:R5C5", table, 1, 5000);
+            client.Poke(item, table, 1, 5000);
             client.Disconnect();
         }
 
@@ -32,9 +32,13 @@ namespace Tests
                 Header,
                 new object[] { 7.0, 150.12, "", "", 2.0 },
                 new object[] { 3.0, 150.10, "", "", "" },
+            }), "R1C1:R3C5");
+            // the rest of the table in a block of its own, without the header
+            Poke("[TQBR]GAZP", XlTable.Encode(new[]
+            {
                 new object[] { "", 150.07, 9.0, 1.0, "" },
                 new object[] { "", 150.06, 4.0, "", "" },
-            }));
+            }), "R4C1:R5C5");
             DDE_quotes q = SecuritiesHelper.Securities["GAZP"];
             Assert.Equal("TQBR", q.ClassCode);
             Assert.False(SecuritiesHelper.Securities.ContainsKey("TQBR"));
@@ -43,8 +47,21 @@ namespace Tests
             Assert.Equal(7m, q.Quotes[0].SELL_VOLUME);
             Assert.Equal(2m, q.Quotes[0].OWN_SELL_VOLUME);
             Assert.Equal(0.03m, q.Spread);
+            Assert.Equal(new[] { 150.07m, 150.10m }, new[] { q.BID, q.OFFER });
             Assert.Equal(0.01m, q.StepPrice);
             Assert.Equal(2, q.NumberDecimalDigits);
+        }
+
+        [Fact]
+        public void EmptySideOrNoPricesGiveZero()
+        {
+            Poke("[TQBR]ROSN", XlTable.Encode(new[] { Header, new object[] { "", 400.5, 3.0, "", "" }, new object[] { "", 400.4, 1.0, "", "" } }));
+            DDE_quotes bidsOnly = SecuritiesHelper.Securities["ROSN"];
+            Assert.Equal(new[] { 0m, 400.5m, 0m, 0.1m }, new[] { bidsOnly.Spread, bidsOnly.BID, bidsOnly.OFFER, bidsOnly.StepPrice });
+            Poke("[TQBR]VTBR", XlTable.Encode(new[] { Header, new object[] { "", "", "", "", "" }, new object[] { "", "", "", "", "" } }));
+            DDE_quotes empty = SecuritiesHelper.Securities["VTBR"];
+            Assert.Equal(new[] { 0m, 0m }, new[] { empty.StepPrice, empty.Spread });
+            Assert.Equal(0, empty.NumberDecimalDigits);
         }
 
         [Fact]

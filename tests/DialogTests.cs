@@ -97,6 +97,17 @@ namespace Tests
         {
             AssignHotKey(0, Keys.F5, "ButtonCancel");
             Assert.Equal(Keys.Up, HotKeysHelper.HKeys.Single(k => k.ID == 0).KeyCode);
+            // a file cut short is read as the defaults
+            File.WriteAllText("HotKeys.cfg", "<?xml version=\"1.0\"?><ArrayOfHkey><Hkey><ID>0</ID>");
+            try
+            {
+                AssignHotKey(0, Keys.F5, "ButtonCancel");
+                Assert.Equal(Keys.Up, HotKeysHelper.HKeys.Single(k => k.ID == 0).KeyCode);
+            }
+            finally
+            {
+                File.Delete("HotKeys.cfg");
+            }
         }
 
         [Fact]

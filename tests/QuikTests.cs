@@ -70,12 +70,14 @@ namespace Tests
         }
 
         [Fact]
-        public void ServerLostAndBackKeepsThePosition()
+        public void ServerLostAndBackKeepsPositionAndOrders()
         {
             app.Select("SHAL", "100,0");
             string position = (int.Parse(app.Position) + 2).ToString();
             Quik.SendOrder(OrderType.BUY, 101m, 2, App.Account, App.Client, "SHAL", "TEST");
             App.WaitFor(() => app.Position == position);
+            Quik.SendOrder(OrderType.BUY, 99m, 1, App.Account, App.Client, "SHAL", "TEST");
+            QuikTerminal.Order resting = app.LastOrder();
             ToolStripStatusLabel dot = app.Get<ToolStripStatusLabel>("QuikStatus");
             Func<int> colour = () => app.Ui(() => ((Bitmap)dot.Image).GetPixel(5, 5).ToArgb());
             ManualResetEvent replayed = new ManualResetEvent(false);
@@ -91,6 +93,10 @@ namespace Tests
                 // the terminal sends every trade again once trades start anew
                 Assert.True(replayed.WaitOne(15000));
                 Assert.Equal(position, app.Position);
+                // the order sent again keeps its exchange number, so it can still be canceled
+                Assert.Equal(resting, app.LastOrder());
+                Quik.KillALLOrder(App.Account, App.Client, "SHAL", "TEST");
+                App.WaitFor(() => resting.Status == 2);
             }
             finally
             {

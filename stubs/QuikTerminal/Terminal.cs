@@ -254,13 +254,15 @@ namespace QuikTerminal
             decimal price;
             int quantity;
             if (f["OPERATION"] != "B" && f["OPERATION"] != "S") return Refuse(Trans2Quik.Result.WRONG_SYNTAX, "Неверное значение OPERATION");
-            if (!decimal.TryParse(f["PRICE"].Replace(',', '.'), NumberStyles.Number, inv, out price)) return Refuse(Trans2Quik.Result.WRONG_SYNTAX, "Неверное значение PRICE");
+            // the price is read with a dot only, as QUIK does
+            if (!decimal.TryParse(f["PRICE"], NumberStyles.AllowDecimalPoint, inv, out price)) return Refuse(Trans2Quik.Result.WRONG_SYNTAX, "Неверное значение PRICE");
             if (!int.TryParse(f["QUANTITY"], out quantity) || quantity <= 0) return Refuse(Trans2Quik.Result.WRONG_SYNTAX, "Неверное значение QUANTITY");
             int transId;
             int.TryParse(Value(f, "TRANS_ID"), out transId);
             Order order = new Order
             {
-                Number = Orders.Count + 1, TransId = transId, ClassCode = f["CLASSCODE"], SecCode = f["SECCODE"], Account = f["ACCOUNT"],
+                // exchange order numbers run past the range of an int
+                Number = 5000000000 + Orders.Count + 1, TransId = transId, ClassCode = f["CLASSCODE"], SecCode = f["SECCODE"], Account = f["ACCOUNT"],
                 ClientCode = f["CLIENT_CODE"], Sell = f["OPERATION"] == "S", Price = price, Quantity = quantity, Balance = quantity, Status = 1, Time = Moscow()
             };
             Orders.Add(order);
