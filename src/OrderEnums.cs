@@ -1,6 +1,3 @@
-using NDde.Client;
-using System.Windows.Forms;
-
 namespace Scalper
 {
     /// <summary>
