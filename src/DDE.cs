@@ -178,8 +178,8 @@ namespace Scalper
 
             // The first run of digits in the item name gives the starting row; with no digits
             // TryParse leaves j at 0 and the table is skipped.
-            Match mcols = Regex.Match(e.Item, @"(\d+)");
-            int.TryParse(mcols.Value, out j);
+            Match mrow = Regex.Match(e.Item, @"(\d+)");
+            int.TryParse(mrow.Value, out j);
 
             // A poke whose item starts at row 1 holds the header, whose positions are kept for the
             // topic. A larger table comes in further blocks that start at later rows and have no
@@ -254,17 +254,15 @@ namespace Scalper
 
                     while (i < rows)
                     {
-                        // Each volume column is read into the variable of the other side and stored
-                        // back crosswise, so quotes_row keeps the terminal's meaning.
-                        decimal SELL_VOLUME = toDecimal(e.Cells[i][headers_location["BUY_VOLUME"]].ToString());
-                        decimal BUY_VOLUME = toDecimal(e.Cells[i][headers_location["SELL_VOLUME"]].ToString());
+                        decimal BUY_VOLUME = toDecimal(e.Cells[i][headers_location["BUY_VOLUME"]].ToString());
+                        decimal SELL_VOLUME = toDecimal(e.Cells[i][headers_location["SELL_VOLUME"]].ToString());
                         decimal PRICE = toDecimal(e.Cells[i][headers_location["PRICE"]].ToString());
                         decimal OWN_BUY_VOLUME = toDecimal(e.Cells[i][headers_location["OWN_BUY_VOLUME"]].ToString());
                         decimal OWN_SELL_VOLUME = toDecimal(e.Cells[i][headers_location["OWN_SELL_VOLUME"]].ToString());
 
                         // The Securities dictionary is keyed by the instrument code. Row numbers
                         // start at zero with the row under the header.
-                        SecuritiesHelper.Add(sec_code, class_code, j - 1, new quotes_row() { BUY_VOLUME = SELL_VOLUME, SELL_VOLUME = BUY_VOLUME, PRICE = PRICE, OWN_BUY_VOLUME = OWN_BUY_VOLUME, OWN_SELL_VOLUME = OWN_SELL_VOLUME });
+                        SecuritiesHelper.Add(sec_code, class_code, j - 1, new quotes_row() { BUY_VOLUME = BUY_VOLUME, SELL_VOLUME = SELL_VOLUME, PRICE = PRICE, OWN_BUY_VOLUME = OWN_BUY_VOLUME, OWN_SELL_VOLUME = OWN_SELL_VOLUME });
 
                         j += 1;
                         i++;
@@ -311,9 +309,9 @@ namespace Scalper
 
         private static decimal toDecimal(string str)
         {
-            if (str == string.Empty) return new decimal(0);
+            if (str == string.Empty) return 0;
 
-            decimal result = new decimal(0);
+            decimal result = 0;
             decimal.TryParse(str, out result);
             return result;
         }
@@ -356,7 +354,7 @@ namespace Scalper
         {
             // выключаем Timer, при этом прекращается автоматическое подключение
 
-            auto_export.Change(-1, -1);
+            auto_export.Change(Timeout.Infinite, Timeout.Infinite);
 
             string info = Properties.Settings.Default.QuikPath + "info.exe";
 
@@ -391,7 +389,7 @@ namespace Scalper
             }
             else
             {
-                auto_export.Change(-1, -1);
+                auto_export.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

@@ -104,12 +104,12 @@ namespace Scalper
 
         private decimal Get_PriceStep()
         {
-            decimal result = new decimal(0);
+            decimal result = 0;
 
             // Fewer than two rows gives a step of 0, as do BID and OFFER.
             if (Quotes.Count < 2) { return result; }
 
-            decimal PriceTemp = new decimal(0);
+            decimal PriceTemp = 0;
             List<decimal> Prices = new List<decimal>();
 
             foreach (var item in Quotes)
@@ -117,7 +117,7 @@ namespace Scalper
                 // A price of 0 is treated as "no previous price", so a zero price restarts the
                 // comparison rather than adding a difference. Example: prices 10.5, 10.4, 10.2
                 // give differences 0.1 and 0.2, so the step is 0.1.
-                if (PriceTemp == new decimal(0)) { PriceTemp = item.Value.PRICE; continue; }
+                if (PriceTemp == 0) { PriceTemp = item.Value.PRICE; continue; }
 
                 Prices.Add(Math.Abs(PriceTemp - item.Value.PRICE));
                 PriceTemp = item.Value.PRICE;
@@ -133,7 +133,7 @@ namespace Scalper
         
         private decimal Get_BID()
         {
-            decimal result = new decimal(0);
+            decimal result = 0;
 
             if (Quotes.Count < 2) { return result; }
 
@@ -147,7 +147,7 @@ namespace Scalper
 
         private decimal Get_OFFER()
         {
-            decimal result = new decimal(0);
+            decimal result = 0;
 
             if (Quotes.Count < 2) { return result; }
 
@@ -160,14 +160,14 @@ namespace Scalper
 
         private decimal Get_Spread()
         {
-            decimal BID = new decimal(0);
-            decimal OFFER = new decimal(0);
+            decimal BID = 0;
+            decimal OFFER = 0;
 
             // With a side empty the spread is 0.
             var qBID = from a in Quotes where a.Value.BUY_VOLUME > 0 select a;
             var qOFFER = from a in Quotes where a.Value.SELL_VOLUME > 0 select a;
 
-            if (qBID.Any() & qOFFER.Any())
+            if (qBID.Any() && qOFFER.Any())
             {
                 BID = qBID.Max(a => a.Value.PRICE);
                 OFFER = qOFFER.Min(a => a.Value.PRICE);
