@@ -14,18 +14,17 @@ namespace Scalper
         private static System.Threading.Timer connecting;
         private static string QuikFolder;
         private static int ConnectionInterval;
-        private static Random r = new Random();
+        private static Random random = new Random();
         private static List<order> Orders_List = new List<order>();
         private static List<trade> Trades_List = new List<trade>();
         // orders and trades come on the terminal's thread and are read on the UI thread
         private static readonly object Lists_Lock = new object();
-        private static int transId => Quik.r.Next(999999999);
+        private static int transId => random.Next(999999999);
         public delegate void StatusHandler(QuikStatusEventArgs e);
         public delegate void OrderStatusHandler(EventArgs e);
         public delegate void TradeStatusHandler(EventArgs e);
-        private static bool connect, dll_connected;
-        public static bool ConnectionToServer { get => connect; private set => connect = value; }
-        public static bool DllConnection { get => dll_connected; private set => dll_connected = value; }
+        public static bool ConnectionToServer { get; private set; }
+        public static bool DllConnection { get; private set; }
         public static List<order> Orders { get { lock (Lists_Lock) return new List<order>(Orders_List); } }
         public static List<trade> Trades { get { lock (Lists_Lock) return new List<trade>(Trades_List); } }
         public static event StatusHandler ConnectionStatusChanged;
@@ -35,8 +34,7 @@ namespace Scalper
         {
             if (ConnectionStatusChanged != null)
             {
-                QuikStatusEventArgs quik = new QuikStatusEventArgs(status);
-                ConnectionStatusChanged(quik);
+                ConnectionStatusChanged(new QuikStatusEventArgs(status));
             }
         }
         /// <summary>
@@ -124,12 +122,12 @@ namespace Scalper
                 else
                 {
                     result = Trans2QuikAPI.Trans2Quik.IS_QUIK_CONNECTED(out error_code, error_message, error_message.Capacity);
-                    ConnectionToServer = result == Trans2QuikAPI.Trans2Quik.Result.QUIK_CONNECTED ? true : false;
+                    ConnectionToServer = result == Trans2QuikAPI.Trans2Quik.Result.QUIK_CONNECTED;
                     if (ConnectionToServer)
                     {
                         // The timer stops before subscribing, so a later tick does not subscribe
                         // orders and trades a second time.
-                        connecting.Change(-1, -1);
+                        connecting.Change(Timeout.Infinite, Timeout.Infinite);
                         // Empty class and security codes subscribe to all instruments.
                         Trans2QuikAPI.Trans2Quik.SUBSCRIBE_ORDERS(string.Empty, string.Empty);
                         Trans2QuikAPI.Trans2Quik.START_ORDERS(OrderStatusCallback);
@@ -297,7 +295,7 @@ namespace Scalper
         public static List<order> GetActiveOrders(string Account, string ClientCode,string classCode , string secCode)
         {            
             List<order> active_orders;
-            lock (Lists_Lock) active_orders = Orders_List.FindAll(a => a.STATUS == OrderStatus.Active).FindAll(a => a.ACCOUNT == Account).FindAll(c => c.CLIENTCODE == ClientCode).FindAll(d => d.CLASSCODE == classCode).FindAll(f => f.SECCODE == secCode);
+            lock (Lists_Lock) active_orders = Orders_List.FindAll(a => a.STATUS == OrderStatus.Active).FindAll(a => a.ACCOUNT == Account).FindAll(a => a.CLIENTCODE == ClientCode).FindAll(a => a.CLASSCODE == classCode).FindAll(a => a.SECCODE == secCode);
             return active_orders;
         }
         /// <summary>
