@@ -57,11 +57,9 @@ namespace Scalper
                     object obj = null;
                     try { obj = serializer.Deserialize(stream.BaseStream); }
                     catch (InvalidOperationException) { }
-                    if (obj is System.ComponentModel.BindingList<Hkey>)
+                    if (obj is System.ComponentModel.BindingList<Hkey> hkeys)
                     {
-                        System.ComponentModel.BindingList<Hkey> OrderList = obj as System.ComponentModel.BindingList<Hkey>;
-
-                               return OrderList;
+                        return hkeys;
                     }
 
 
