@@ -13,8 +13,8 @@ namespace Scalper
         private delegate void QuikStatusChangeHandler();
         private delegate void SetQuantityHandler(int quantity);
         private delegate void SetSpreadHandler(decimal spread);
-        private delegate void SourseHandler();
-        private delegate void SourseResetHandler();
+        private delegate void SourceHandler();
+        private delegate void SourceResetHandler();
 
         private BindingList<q_row> quotes = new BindingList<q_row>();
 
@@ -92,8 +92,8 @@ namespace Scalper
 
         private void CreateRowsList()
         {
-            int[] roms_array = new int[] { 10, 16, 20, 26, 30, 40 };
-            foreach (int rows_number in roms_array)
+            int[] rows_array = new int[] { 10, 16, 20, 26, 30, 40 };
+            foreach (int rows_number in rows_array)
             {
                 ToolStripMenuItem TSMI = new ToolStripMenuItem();
                 TSMI.Text = rows_number.ToString();
@@ -177,7 +177,7 @@ namespace Scalper
                 foreach (String item in Items)
                 {
                     ToolStripMenuItem TSMI = new ToolStripMenuItem();
-                    TSMI.Text = item.ToString();
+                    TSMI.Text = item;
                     // Each menu item is hooked to the SecClick delegate as it stands at this
                     // moment. The constructor subscribes the handler before any securities arrive,
                     // so the items pick it up.
@@ -194,7 +194,7 @@ namespace Scalper
         
         private void DDE_ServerDataChanged(object sender, EventArgs e)
         {
-            CheckSourse();
+            CheckSource();
         }
 
         private void Quik_TradeStatusChanged(EventArgs e)
@@ -246,13 +246,13 @@ namespace Scalper
             }
         }
 
-        private void CheckSourse()
+        private void CheckSource()
         {
             // DDE and QUIK events arrive on other threads, so this and the other UI setters
             // marshal onto the UI thread with Invoke.
             if (ScalperDataGridView.InvokeRequired)
             {
-                SourseHandler del = new SourseHandler(CheckSourse);
+                SourceHandler del = new SourceHandler(CheckSource);
                 ScalperDataGridView.Invoke(del);
             }
             else
@@ -299,7 +299,7 @@ namespace Scalper
                     {
                         decimal Price;
                         decimal BUY_Volume;
-                        decimal Own_BUY_Volume;
+                        decimal Own_Volume;
                         // A side with fewer levels than half the rows is padded with a price of 0.
                         // RowColor shows those rows white, and clicks treat a price of 0 or less
                         // as an empty row.
@@ -307,25 +307,25 @@ namespace Scalper
                         {
                             Price = Buy_Quotes[i].PRICE;
                             BUY_Volume = Buy_Quotes[i].BUY_VOLUME;
-                            Own_BUY_Volume = Buy_Quotes[i].OWN_BUY_VOLUME;
+                            Own_Volume = Buy_Quotes[i].OWN_BUY_VOLUME;
                         }
                         else
                         {
                             Price = 0;
                             BUY_Volume = 0;
-                            Own_BUY_Volume = 0;
+                            Own_Volume = 0;
                         }
 
                         // Rows from Rows_Count/2 upward hold bids, best bid first. With Rows_Count
                         // 20 and i = 0, the best bid goes to row 10, the next to row 11, and so on
                         // down the grid.
-                        if (quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 + i].PRICE != Price
-                            || quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 + i].VOLUME != BUY_Volume
-                            || quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 + i].OWN_VOLUME != Own_BUY_Volume)
+                        if (quotes[Properties.Settings.Default.Rows_Count / 2 + i].PRICE != Price
+                            || quotes[Properties.Settings.Default.Rows_Count / 2 + i].VOLUME != BUY_Volume
+                            || quotes[Properties.Settings.Default.Rows_Count / 2 + i].OWN_VOLUME != Own_Volume)
                         {
-                            quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 + i].PRICE = Price;
-                            quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 + i].VOLUME = BUY_Volume;
-                            quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 + i].OWN_VOLUME = Own_BUY_Volume;
+                            quotes[Properties.Settings.Default.Rows_Count / 2 + i].PRICE = Price;
+                            quotes[Properties.Settings.Default.Rows_Count / 2 + i].VOLUME = BUY_Volume;
+                            quotes[Properties.Settings.Default.Rows_Count / 2 + i].OWN_VOLUME = Own_Volume;
                             // The grid is told about the change only when price, volume or own
                             // volume actually differs, so unchanged levels are not redrawn on
                             // every tick.
@@ -338,24 +338,24 @@ namespace Scalper
                         {
                             Price = Sell_Quotes[i].PRICE;
                             SELL_Volume = Sell_Quotes[i].SELL_VOLUME;
-                            Own_BUY_Volume = Sell_Quotes[i].OWN_SELL_VOLUME;
+                            Own_Volume = Sell_Quotes[i].OWN_SELL_VOLUME;
                         }
                         else
                         {
                             Price = 0;
                             SELL_Volume = 0;
-                            Own_BUY_Volume = 0;
+                            Own_Volume = 0;
                         }
                         // Offers fill the upper half in reverse, so the best offer sits just above
                         // the best bid. With Rows_Count 20 and i = 0, the best offer goes to row
                         // 9, the next to row 8, and so on up the grid.
-                        if (quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 - 1 - i].PRICE != Price
-                            || quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 - 1 - i].VOLUME != SELL_Volume
-                            || quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 - 1 - i].OWN_VOLUME != Own_BUY_Volume)
+                        if (quotes[Properties.Settings.Default.Rows_Count / 2 - 1 - i].PRICE != Price
+                            || quotes[Properties.Settings.Default.Rows_Count / 2 - 1 - i].VOLUME != SELL_Volume
+                            || quotes[Properties.Settings.Default.Rows_Count / 2 - 1 - i].OWN_VOLUME != Own_Volume)
                         {
-                            quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 - 1 - i].PRICE = Price;
-                            quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 - 1 - i].VOLUME = SELL_Volume;
-                            quotes.ToArray()[Properties.Settings.Default.Rows_Count / 2 - 1 - i].OWN_VOLUME = Own_BUY_Volume;
+                            quotes[Properties.Settings.Default.Rows_Count / 2 - 1 - i].PRICE = Price;
+                            quotes[Properties.Settings.Default.Rows_Count / 2 - 1 - i].VOLUME = SELL_Volume;
+                            quotes[Properties.Settings.Default.Rows_Count / 2 - 1 - i].OWN_VOLUME = Own_Volume;
                             quotes.ResetItem(Properties.Settings.Default.Rows_Count / 2 - 1 - i);
                         }
 
@@ -369,11 +369,9 @@ namespace Scalper
         {
             for (int i = 0; i < quotes.Count; i++)
             {
-                q_row Row = quotes.ToArray()[i];
-                // TYPE as byte 0 is taken as BUY, which is green; any other value is pink. The
-                // same byte test is used for the order actions below, so all of them rely on that
-                // enum value.
-                System.Drawing.Color OrdType_Color = (byte)Row.TYPE == 0 ? System.Drawing.Color.PaleGreen : System.Drawing.Color.Pink;
+                q_row Row = quotes[i];
+                // A BUY row is green and a SELL row pink.
+                System.Drawing.Color OrdType_Color = Row.TYPE == OrderType.BUY ? System.Drawing.Color.PaleGreen : System.Drawing.Color.Pink;
 
                 if (Row.PRICE > 0)
                 {
@@ -410,16 +408,16 @@ namespace Scalper
             // When the DDE server is not connected, the book, spread and position are cleared so
             // that no stale prices stay clickable.
             if (DDE.ServerState != DDEInfo.eServerState.Connected)
-                ResetSourse();
+                ResetSource();
 
             DdeStatusChange();
         }
 
-        private void ResetSourse()
+        private void ResetSource()
         {
             if (ScalperDataGridView.InvokeRequired)
             {
-                SourseResetHandler del = new SourseResetHandler(ResetSourse);
+                SourceResetHandler del = new SourceResetHandler(ResetSource);
                 ScalperDataGridView.Invoke(del);
             }
             else
@@ -517,10 +515,10 @@ namespace Scalper
                     }
                 }
 
-                // The list is cleared so that CheckSourse rebuilds the rows with the new
+                // The list is cleared so that CheckSource rebuilds the rows with the new
                 // security's decimal digits. The position is then recomputed for the new security.
                 quotes.Clear();
-                CheckSourse();
+                CheckSource();
                 Quik_TradeStatusChanged(EventArgs.Empty);
             }
         }
@@ -538,7 +536,7 @@ namespace Scalper
             {
                 // Clicks are ignored on rows with no price, which covers the padding rows and the
                 // header row.
-                q_row Row = quotes.ToArray()[e.RowIndex];
+                q_row Row = quotes[e.RowIndex];
                 if (Row.PRICE <= 0)
                 {
                     return;
@@ -559,7 +557,7 @@ namespace Scalper
                         // A click on the price column sends the opposite side at that level's
                         // price. A bid row sells into the bid, and an offer row buys from the
                         // offer.
-                        Quik.SendOrder(((byte)Row.TYPE == 0) ? OrderType.SELL : OrderType.BUY, Row.PRICE, Convert.ToInt32(LotsUpDown.Value), Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.SecCode, Q.ClassCode);
+                        Quik.SendOrder(Row.TYPE == OrderType.BUY ? OrderType.SELL : OrderType.BUY, Row.PRICE, Convert.ToInt32(LotsUpDown.Value), Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.SecCode, Q.ClassCode);
                     }
                 }
                     //*****Правый клик
@@ -571,8 +569,8 @@ namespace Scalper
                     {
                         // Every active order at exactly the clicked price is cancelled, whichever
                         // side it is on.
-                        var order = Quik.GetActiveOrders(Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.ClassCode, Q.SecCode).Where(a => a.PRICE == Row.PRICE);
-                        foreach (var item in order)
+                        var orders = Quik.GetActiveOrders(Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.ClassCode, Q.SecCode).Where(a => a.PRICE == Row.PRICE);
+                        foreach (var item in orders)
                         {
                             Quik.KillOrder(Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, item.NUMBER, Q.SecCode, Q.ClassCode);
                         }
@@ -585,12 +583,11 @@ namespace Scalper
                     // выставить заявку на шаг цены лучше
                     if (e.ColumnIndex == 2)
                     {
-                        OrderType current_type = (byte)Row.TYPE == 0 ? OrderType.BUY : OrderType.SELL;
                         // One price step better than the row's price: a buy goes one step higher
                         // and a sell one step lower. With a price of 100.5 and a step of 0.5, a
                         // buy row gives 101.0.
-                        decimal Price = (byte)current_type == 0 ? Row.PRICE + Q.StepPrice : Row.PRICE - Q.StepPrice;
-                        Quik.SendOrder(current_type, Price, Convert.ToInt32(LotsUpDown.Value), Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.SecCode, Q.ClassCode);
+                        decimal Price = Row.TYPE == OrderType.BUY ? Row.PRICE + Q.StepPrice : Row.PRICE - Q.StepPrice;
+                        Quik.SendOrder(Row.TYPE, Price, Convert.ToInt32(LotsUpDown.Value), Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.SecCode, Q.ClassCode);
                     }
                 }
             }
@@ -605,7 +602,7 @@ namespace Scalper
             {
                 // Buying takes the highest price in the grid and selling takes the lowest price
                 // among the rows that have one, so the padded zero rows are passed over.
-                decimal Price = (byte)Type == 0 ? quotes.Max(a => a.PRICE) : quotes.Where(a => a.PRICE > 0).Min(a => a.PRICE);
+                decimal Price = Type == OrderType.BUY ? quotes.Max(a => a.PRICE) : quotes.Where(a => a.PRICE > 0).Min(a => a.PRICE);
                 Quik.SendOrder(Type, Price, Convert.ToInt32(LotsUpDown.Value), Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.SecCode, Q.ClassCode);
             }
         }
@@ -617,7 +614,7 @@ namespace Scalper
 
             // The order is priced one step better than the best price of its own side, so a buy
             // goes at BID + step and a sell at OFFER − step.
-            decimal Price = (byte)Type == 0 ? Q.BID + Q.StepPrice : Q.OFFER - Q.StepPrice;
+            decimal Price = Type == OrderType.BUY ? Q.BID + Q.StepPrice : Q.OFFER - Q.StepPrice;
             Quik.SendOrder(Type, Price, Convert.ToInt32(LotsUpDown.Value), Properties.Settings.Default.Account, Properties.Settings.Default.ClientCode, Q.SecCode, Q.ClassCode);
         }
 
