@@ -84,7 +84,7 @@ namespace Tests
         {
             Order last;
             lock (Terminal) last = Terminal.Orders.Last();
-            WaitFor(() => Quik.Orders.ToArray().Any(o => o.NUMBER == last.Number && (int)o.STATUS == new[] { 0, 1, 2, 0 }[last.Status]));
+            WaitFor(() => Quik.Orders.Any(o => o.NUMBER == last.Number && o.STATUS == new[] { OrderStatus.Executed, OrderStatus.Active, OrderStatus.Canceled, OrderStatus.Executed }[last.Status]));
             return last;
         }
     }

@@ -16,8 +16,8 @@ namespace Tests
 
         private order Order(int transId, OrderStatus status)
         {
-            App.WaitFor(() => Quik.Orders.ToArray().Any(o => o.TRANS_ID == transId && o.STATUS == status));
-            return Quik.Orders.ToArray().First(o => o.TRANS_ID == transId);
+            App.WaitFor(() => Quik.Orders.Any(o => o.TRANS_ID == transId && o.STATUS == status));
+            return Quik.Orders.First(o => o.TRANS_ID == transId);
         }
 
         [Fact]
@@ -46,8 +46,8 @@ namespace Tests
             int id = Quik.SendOrder(OrderType.BUY, 301m, 2, App.Account, App.Client, "SBER", "TQBR");
             order o = Order(id, OrderStatus.Executed);
             Assert.Equal(0, o.BALANCE);
-            App.WaitFor(() => Quik.Trades.ToArray().Any(t => t.ORDER_NUMBER == o.NUMBER));
-            trade t1 = Quik.Trades.ToArray().Single(t => t.ORDER_NUMBER == o.NUMBER);
+            App.WaitFor(() => Quik.Trades.Any(t => t.ORDER_NUMBER == o.NUMBER));
+            trade t1 = Quik.Trades.Single(t => t.ORDER_NUMBER == o.NUMBER);
             Assert.Equal(new object[] { OrderType.BUY, 300.05m, 2, "SBER", "TQBR" }, new object[] { t1.TYPE, t1.PRICE, t1.QUANTITY, t1.SECCODE, t1.CLASSCODE });
             Assert.True(t1.DATETIME > Program.StartTime);
             Quik.SendOrder(OrderType.SELL, 299m, 2, App.Account, App.Client, "SBER", "TQBR");

@@ -31,7 +31,7 @@ namespace Tests
         }
 
         // canceled as the program sees it
-        private void Canceled(Order o) { App.WaitFor(() => Quik.Orders.ToArray().Any(q => q.NUMBER == o.Number && q.STATUS == OrderStatus.Canceled)); }
+        private void Canceled(Order o) { App.WaitFor(() => Quik.Orders.Any(q => q.NUMBER == o.Number && q.STATUS == OrderStatus.Canceled)); }
 
         [Fact]
         public void InstrumentMenuShowsTheChosenBook()
