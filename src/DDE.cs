@@ -54,10 +54,8 @@ namespace Scalper
 
         public static event EventHandler<EventArgs> ServerTableError = null;
 
-        [DllImport("User32.Dll", EntryPoint = "PostMessageA", SetLastError = true)]
-
         // для Quik
-
+        [DllImport("User32.Dll", EntryPoint = "PostMessageA", SetLastError = true)]
         static private extern bool PostMessage(IntPtr hWnd, uint msg, int wParam, int lParam);
         
         static DDE()
