@@ -15,12 +15,10 @@ namespace NDde.Server
 {
     public class DdeConversation
     {
-        public string Service { get; private set; }
         public string Topic { get; private set; }
 
-        internal DdeConversation(string service, string topic)
+        internal DdeConversation(string topic)
         {
-            Service = service;
             Topic = topic;
         }
 
@@ -99,7 +97,7 @@ namespace NDde.Server
             DdeConversation conversation = null;
             try
             {
-                conversation = new DdeConversation(service, reader.ReadString());
+                conversation = new DdeConversation(reader.ReadString());
                 lock (steps) OnAfterConnect(conversation);
                 writer.Write(true);
                 while (true)
